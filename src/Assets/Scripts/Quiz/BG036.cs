@@ -1,0 +1,51 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/////////////////////////////////////////////////////////////////////////////////////////////
+// クイズ部屋の背景で、BG034の右、カレンダーの額
+/////////////////////////////////////////////////////////////////////////////////////////////
+public class BG036 : QuizBG 
+{
+	private bool m_ok;
+	private float m_timer;
+
+	public GameObject[] m_img;
+
+	private QuizBG.QuizSelectData m_qsData;
+
+	public override void StartDraw() {
+		base.StartDraw();
+
+		if ( m_qsData == null ) m_qsData = new QuizBG.QuizSelectData( m_img );
+		m_qsData.Reset();
+	}
+
+	public void Update() {
+		base.Update();
+
+		if ( m_ok ) {
+			m_timer += Time.deltaTime;
+			if ( m_timer >= 1.0f ) {
+				GlobalData.SetFlag( GlobalData.FLAG_ID.FLAG_ID_BG036_CLEAR );
+				m_scene.ChangeBG( 34 );
+				m_ok = false;
+			}
+		}
+	}
+
+	/////////////////////////////////////////////////////////////////////////////////////////////
+	// クリックしたとき
+	/////////////////////////////////////////////////////////////////////////////////////////////
+	public void OnClick( int no ) {
+		m_scene.CursorSePlay();
+		m_qsData.OnClick( no );
+
+		// 正解チェック
+		if ( m_qsData.m_num[0]==1 && m_qsData.m_num[1]==0 && m_qsData.m_num[2]==1 && m_qsData.m_num[3]==2 ) {
+			m_scene.ClearSePlay();
+			m_timer = 0.0f;
+			m_ok = true;
+			m_scene.ClickNG();
+		}
+	}
+}

@@ -1,0 +1,30 @@
+using UnityEngine;
+
+/////////////////////////////////////////////////////////////////////////////////////////////
+// クイズ部屋の背景で、一番右の金庫
+/////////////////////////////////////////////////////////////////////////////////////////////
+public class BG045 : QuizBG 
+{
+	/////////////////////////////////////////////////////////////////////////////////////////////
+	// クリックしたとき
+	/////////////////////////////////////////////////////////////////////////////////////////////
+	public void OnClick( int no ) {
+		switch ( no ) {
+		case 0:
+			// 金庫
+			if ( GlobalData.IsFlag( GlobalData.FLAG_ID.FLAG_ID_BG029_CLEAR ) ) return;
+			// 何のアイテム選択してるか
+			if ( m_scene.GetSelectItem() == GameMainScene.ITEM_ID.ITEM_ID_GLASSES ) {
+				m_scene.ChangeBG( 46 );
+			} else {
+				SetInfoText( INFO_TEXT.INFO_TEXT_043_NO_ITEM );
+			}
+			break;
+		case 1:
+			// パイプ
+			m_scene.ChangeBG( 25 );
+			break;
+		}
+		m_scene.KetteiSePlay();
+	}
+}

@@ -1,0 +1,34 @@
+using UnityEngine;
+
+/////////////////////////////////////////////////////////////////////////////////////////////
+// クイズ部屋の背景で、バスケットのアップ
+/////////////////////////////////////////////////////////////////////////////////////////////
+public class BG054 : QuizBG 
+{
+	public GameObject[] m_kago;
+
+	public override void StartDraw() {
+		base.StartDraw();
+
+		for ( int i = 0; i < m_kago.Length; i++ ) {
+			m_kago[i].SetActive( false );
+		}
+	}
+
+	/////////////////////////////////////////////////////////////////////////////////////////////
+	// クリックしたとき
+	/////////////////////////////////////////////////////////////////////////////////////////////
+	public void OnClick( int no ) {
+		if ( m_kago[no].activeSelf ) {
+			m_kago[no].SetActive( false );
+		} else {
+			// 一旦すべてのカゴを消す
+			for( int i=0; i<m_kago.Length; i++ ) {
+				m_kago[i].SetActive( false );
+			}
+			// 選択したカゴを表示する
+			m_kago[no].SetActive( true );
+		}
+		m_scene.KetteiSePlay();
+	}
+}

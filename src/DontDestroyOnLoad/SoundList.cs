@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class SoundList : MonoBehaviour
+{
+  public AudioClip[] m_bgmData;
+  public AudioClip[] m_seData;
+}
