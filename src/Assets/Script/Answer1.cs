@@ -23,6 +23,7 @@ public class Answer1 : MonoBehaviour {
 
             if (obj != null) {
                 obj.SetScrollRect(m_scrollRect);
+                obj.SetQuestListOne(this);
             }
         }
 

@@ -86,7 +86,10 @@ public class GameMainScene : ParentScene
     ITEM_ID_SEERU4 = 18,
     ITEM_ID_SEERU5 = 19,
     ITEM_ID_SEERU6 = 20,
-    ITEM_ID_CARD = 21
+    ITEM_ID_CARD = 21,
+    ITEM_ID_NON = 0,
+    ITEM_ID_SEAL_YELLOW = ITEM_ID_SEERU1,
+    ITEM_ID_SEAL_PURPLE = ITEM_ID_SEERU6
   };
 
 
@@ -690,7 +693,7 @@ public class GameMainScene : ParentScene
   /// <summary>
   /// クリック禁止ON/OFF
   /// </summary>
-  public void ClickNG(bool ng)
+  public void ClickNG(bool ng = true)
   {
     m_clickNgObject.SetActive(ng);
   }

@@ -1,6 +1,8 @@
 using UnityEngine;
 using UnityEngine.UI;
 
+public delegate void PurposeWindowSePlay(int no);
+
 //プレイ開始時に表示する目的ウインドウ
 public class PurposeWindow : MonoBehaviour
 {

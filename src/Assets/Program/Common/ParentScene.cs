@@ -16,6 +16,15 @@ public class ParentScene : MonoBehaviour
     {
         BGM_TITLE
     }
+    public enum SCENE_NO
+    {
+        BOOT_SCENE_ID,
+        TITLE_SCENE_ID,
+        GAME_MAIN_SCENE_ID,
+        RANKING_SCENE_ID,
+        CREDIT_SCENE_ID,
+        HELP_SCENE_ID
+    }
     private const bool m_debug = false;// デバッグ用の表示
 
     // HTML5の時のID

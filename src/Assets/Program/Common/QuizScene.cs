@@ -382,7 +382,7 @@ public class QuizBG : MonoBehaviour
             m_phase = 0;
             m_timer = 0.0f;
         }
-        public void SetAutoOpen(int openNo)
+        public void SetAutoOpen(int openNo = 1)
         {
             m_phase = openNo;
             m_timer = 0.0f;

@@ -360,7 +360,7 @@ public class BG027 : QuizBG
 	{
 		base.StartDraw();
 		if (m_qsData == null) {
-			m_qsData = new QuizSelectData(m_text, null);
+			m_qsData = new QuizSelectData(m_text, (string[])null);
 		}
 		m_qsData.Reset();
 	}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+// ワープのリストのスクロール
+public class WarpScroll : MonoBehaviour
+{
+}
