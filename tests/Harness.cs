@@ -48,6 +48,17 @@ public sealed class Game : IDisposable
         throw new Exception(name + " did not come:\n" + Output);
     }
 
+    // タイトルの「はじめる」からゲーム画面の最初のフレームまで（フラグは前もって決めておける）
+    public GameMainScene StartGame()
+    {
+        WaitFor<TitleScene>("TitleScene");
+        Frames(40);
+        Run("call TitleScene OnStartClick");
+        GameMainScene scene = WaitFor<GameMainScene>("GameMainScene");
+        Frames(60);
+        return scene;
+    }
+
     public static T Find<T>(string name) where T : Component => GameObject.Find(name)?.GetComponent<T>();
 
     public void Dispose()
