@@ -40,7 +40,7 @@ public static class Commands
     static void Call(string[] words)
     {
         if (words.Length < 3) throw new ArgumentException("call NAME METHOD [ARG...]");
-        GameObject obj = Find(words[1]) ?? throw new ArgumentException("no active object " + words[1]);
+        GameObject obj = GameObject.Find(words[1]) ?? throw new ArgumentException("no active object " + words[1]);
         int argc = words.Length - 3;
         foreach (Component c in obj.GetComponents<Component>())
         {
@@ -77,25 +77,12 @@ public static class Commands
     {
         if (name != null)
         {
-            GameObject obj = Find(name);
+            GameObject obj = GameObject.Find(name);
             if (obj == null) Console.WriteLine("? no active object " + name);
             else Print(obj, 0);
             return;
         }
         foreach (GameObject root in StandIn.Roots) Print(root, 0);
-    }
-
-    // 名前、または "親/子" の道筋で探す
-    static GameObject Find(string path)
-    {
-        string[] names = path.Split('/');
-        GameObject obj = GameObject.Find(names[0]);
-        for (int i = 1; i < names.Length && obj != null; i++)
-        {
-            Transform child = obj.transform.Find(names[i]);
-            obj = child != null && child.gameObject.activeSelf ? child.gameObject : null;
-        }
-        return obj;
     }
 
     static void Print(GameObject obj, int depth)

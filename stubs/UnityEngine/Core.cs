@@ -66,12 +66,18 @@ namespace UnityEngine
             return list.ToArray();
         }
 
-        // 名前でアクティブなオブジェクトを探す
+        // 名前（"親/子" の道筋も）でアクティブなオブジェクトを探す
         public static GameObject Find(string name)
         {
+            string[] path = name.Split('/');
             foreach (GameObject root in StandIn.s_roots.ToArray())
             {
-                GameObject found = FindIn(root, name);
+                GameObject found = FindIn(root, path[0]);
+                for (int i = 1; i < path.Length && found != null; i++)
+                {
+                    Transform child = found.transform.Find(path[i]);
+                    found = child != null && child.gameObject.m_active ? child.gameObject : null;
+                }
                 if (found != null) return found;
             }
             return null;
