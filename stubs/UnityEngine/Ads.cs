@@ -30,21 +30,26 @@ namespace NendUnityPlugin.AD.Video
 
     public class NendAdVideo
     {
-        protected bool m_loaded;
+        bool m_loading;
         public event NendAdVideoError AdFailedToLoad;
         public event NendAdVideoCallback AdFailedToPlay;
         public event NendAdVideoCallback AdClosed;
         public event NendAdVideoRewarded Rewarded;
 
-        public void Load()
+        // 読み込みの結果は次に聞かれたときに届く
+        public void Load() { m_loading = true; }
+        public bool IsLoaded()
         {
-            m_loaded = !StandIn.AdFails;
-            if (!m_loaded) AdFailedToLoad?.Invoke(this, 204);
+            if (m_loading && StandIn.AdFails)
+            {
+                m_loading = false;
+                AdFailedToLoad?.Invoke(this, 204);
+            }
+            return m_loading;
         }
-        public bool IsLoaded() => m_loaded;
         public void Show()
         {
-            m_loaded = false;
+            m_loading = false;
             Console.WriteLine("[ad] nend rewarded video played to the end");
             Rewarded?.Invoke(this, new NendAdRewardedItem());
             AdClosed?.Invoke(this);

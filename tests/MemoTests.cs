@@ -1,0 +1,36 @@
+// The memo pad: drawn pages are saved as memo0..9.bin and come back at the next start.
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+public class MemoTests
+{
+    [Fact]
+    public void DrawnPagesSurviveTheSaveAndTheNextStart()
+    {
+        string dir;
+        using (Game game = new Game())
+        {
+            dir = game.SaveDir;
+            GlobalData.SetFlag(GlobalData.FLAG_ID.FLAG_ID_SCRIPT_001);
+            game.StartGame();
+            game.Run("call GameMainScene MemoButtonClick\ncall m_memo OnPointerDown 10,10\ncall m_memo OnDrag 30,10");
+            game.Run("call m_memo OnNextClick\ncall m_memo OnNextClick\ncall m_memo OnNextClick\ncall m_memo OnPointerDown 5,60\ncall m_memo OnDrag 5,90");
+            game.Run("call m_memo OnCloseClick\nframes 12");
+            Assert.Null(GameObject.Find("m_memo/m_window"));
+            Assert.True(GlobalData.IsMemoSaveFlag());
+            for (int i = 0; i < 10; i++) Assert.True(File.Exists(Path.Combine(dir, "memo" + i + ".bin")));
+        }
+        using (Game game = new Game(dir))
+        {
+            GameMainScene scene = game.StartGame();
+            game.Run("call GameMainScene MemoButtonClick");
+            Assert.Equal(0f, scene.m_memo.GetBuffer(0)[10 * 128 + 20].r);
+            Assert.Equal(1f, scene.m_memo.GetBuffer(0)[60 * 128 + 5].r);
+            Assert.Equal(0f, scene.m_memo.GetBuffer(3)[75 * 128 + 5].r);
+            Assert.Equal(1f, scene.m_memo.GetBuffer(1)[10 * 128 + 20].r);
+            Texture2D shown = (Texture2D)Game.Find<UnityEngine.UI.RawImage>("m_image").texture;
+            Assert.Equal(0f, shown.GetPixels()[10 * 128 + 20].r);
+        }
+    }
+}
