@@ -106,7 +106,7 @@ namespace UnityEngine
 
     public class AudioClip : Object
     {
-        public float length { get; set; } = 0.5f;
+        public float length { get; set; }
         public AudioClip(string name) { this.name = name; }
     }
 
