@@ -89,7 +89,12 @@ public static class Commands
     {
         if (!obj.activeSelf) return;
         Text text = obj.GetComponent<Text>();
-        Console.WriteLine(new string(' ', depth * 2) + obj.name + (text != null && text.text != "" ? ": \"" + text.text.Replace("\n", "\\n") + "\"" : ""));
+        string line = new string(' ', depth * 2) + obj.name + (text != null && text.text != "" ? ": \"" + text.text.Replace("\n", "\\n") + "\"" : "");
+        // 描かれた画像は黒い点の数
+        RawImage raw = obj.GetComponent<RawImage>();
+        if (raw != null && raw.texture is Texture2D tex)
+            line += " [" + tex.width + "x" + tex.height + ", " + Array.FindAll(tex.GetPixels(), c => c.r < 0.5f).Length + " dark pixels]";
+        Console.WriteLine(line);
         foreach (Transform child in obj.transform) Print(child.gameObject, depth + 1);
     }
 }

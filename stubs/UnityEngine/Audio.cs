@@ -36,7 +36,12 @@ namespace UnityEngine.Audio
     public class AudioMixer : Object
     {
         readonly Dictionary<string, float> m_values = new Dictionary<string, float>();
-        public bool SetFloat(string name, float value) { m_values[name] = value; return true; }
+        public bool SetFloat(string name, float value)
+        {
+            m_values[name] = value;
+            Console.WriteLine("[sound] " + name + " " + value + " dB");
+            return true;
+        }
         public bool GetFloat(string name, out float value) => m_values.TryGetValue(name, out value);
     }
 
