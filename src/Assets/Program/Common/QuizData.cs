@@ -38,6 +38,7 @@ public class QuizData : MonoBehaviour
 
         QuizBG bg = m_bgList[m_bgNo];
         bg.gameObject.SetActive(true);
+        m_scene.SetInfoText(0);// 先に消す（StartDraw が出す案内文を残す）
         bg.StartDraw();
         bg.ActiveAfterDraw();
 
@@ -45,7 +46,6 @@ public class QuizData : MonoBehaviour
         m_scene.SetRightButtonActive(bg.GetRightBgNo() != 0);
         m_scene.SetBackButtonActive(bg.GetBackBgNo() != 0);
         m_scene.SetHintBtn(no);
-        m_scene.SetInfoText(0);
         GlobalData.SetBgNo(no);
     }
 
