@@ -205,7 +205,6 @@ namespace UnityEngine
             foreach (GameObject root in s_roots.ToArray()) root.DestroyTree();
             s_coroutines.Clear();
             Time.time = 0;
-            Time.frameCount = 0;
             Input.s_next = Input.s_now = false;
             AdFails = false;
             GoogleMobileAds.Api.RewardBasedVideoAd.Instance = new GoogleMobileAds.Api.RewardBasedVideoAd();
@@ -214,7 +213,6 @@ namespace UnityEngine
         // 1 フレーム
         public static void RunFrame()
         {
-            Time.frameCount++;
             Time.time += Time.deltaTime;
             Input.s_now = Input.s_next;
             Input.s_next = false;

@@ -39,7 +39,7 @@ namespace UnityEngine.Networking
 
     public class UnityWebRequestAsyncOperation : AsyncOperation { }
 
-    public class UnityWebRequest : IDisposable
+    public class UnityWebRequest
     {
         static readonly HttpClient s_client = new HttpClient { Timeout = TimeSpan.FromSeconds(5) };
 
@@ -53,7 +53,6 @@ namespace UnityEngine.Networking
         public bool isNetworkError { get; private set; }
         public bool isHttpError { get; private set; }
         public string error { get; private set; }
-        public long responseCode { get; private set; }
 
         UnityWebRequest(string url, WWWForm form) { m_url = url; m_form = form; }
 
@@ -67,10 +66,9 @@ namespace UnityEngine.Networking
                 HttpResponseMessage res = m_form == null
                     ? s_client.GetAsync(MapUrl(m_url)).Result
                     : s_client.PostAsync(MapUrl(m_url), new FormUrlEncodedContent(m_form.m_fields)).Result;
-                responseCode = (long)res.StatusCode;
                 downloadHandler.data = res.Content.ReadAsByteArrayAsync().Result;
                 isHttpError = !res.IsSuccessStatusCode;
-                if (isHttpError) error = "HTTP " + responseCode;
+                if (isHttpError) error = "HTTP " + (int)res.StatusCode;
             }
             catch (Exception e)
             {
@@ -80,7 +78,6 @@ namespace UnityEngine.Networking
             return new UnityWebRequestAsyncOperation();
         }
 
-        public void Dispose() { }
 
         static string MapUrl(string url)
         {

@@ -30,7 +30,6 @@ namespace UnityEngine
     {
         public static float deltaTime => 1f / 60f;
         public static float time { get; internal set; }
-        public static int frameCount { get; internal set; }
     }
 
     public static class Screen
@@ -98,6 +97,7 @@ namespace UnityEngine
             this.width = width;
             this.height = height;
             m_pixels = new Color[width * height];
+            Array.Fill(m_pixels, Color.white);
         }
         public void SetPixels(Color[] colors) { Array.Copy(colors, m_pixels, m_pixels.Length); }
         public Color[] GetPixels() => (Color[])m_pixels.Clone();
