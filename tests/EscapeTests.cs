@@ -164,6 +164,25 @@ public class EscapeTests
     }
 
     [Fact]
+    public void AViewChangeLowersTheClickBlockerThatALockOrAnItemRaised()
+    {
+        using Game game = new Game();
+        GameMainScene scene = Play(game, F.FLAG_ID_BG035_LEFT_ITEM);
+        game.Run("call GameMainScene OnWarp 13");
+        foreach (int n in new[] { 0, 0, 0, 0, 0, 0, 1, 1, 1, 2, 2, 2, 2, 2, 2, 2 }) game.Run("call BG013 OnClick " + n);
+        Assert.True(scene.m_clickNgObject.activeSelf);
+        game.Frames(60);
+        Assert.True(Shown("BG011"));
+        Assert.False(scene.m_clickNgObject.activeSelf);
+
+        game.Run("call GameMainScene OnWarp 37\ncall m_itemList OnListClick 0\ncall BG037 OnClick\nframes 70");
+        Assert.True(GlobalData.IsFlag(F.FLAG_ID_BG037_SET_ITEM));
+        Assert.True(scene.m_clickNgObject.activeSelf);
+        game.Run("call GameMainScene OnBackButtonClick");
+        Assert.False(scene.m_clickNgObject.activeSelf);
+    }
+
+    [Fact]
     public void BG029SequenceClearsOnTheLastSixTaps()
     {
         using Game game = new Game();

@@ -33,6 +33,7 @@ public class QuizData : MonoBehaviour
         if (m_bgNo != 0)
         {
             m_bgList[m_bgNo].gameObject.SetActive(false);
+            m_scene.ClickNG(false);// 画面が変われば押せる（鍵やアイテム使用で上げたもの）
         }
         m_bgNo = no;
 
