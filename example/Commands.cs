@@ -41,6 +41,10 @@ public static class Commands
     {
         if (words.Length < 3) throw new ArgumentException("call NAME METHOD [ARG...]");
         GameObject obj = GameObject.Find(words[1]) ?? throw new ArgumentException("no active object " + words[1]);
+        // クリック禁止の板は画面（BG）の上にだけかぶさる
+        GameMainScene scene = GameObject.Find("GameMainScene")?.GetComponent<GameMainScene>();
+        if (obj.GetComponent<QuizBG>() != null && scene != null && scene.m_clickNgObject.activeSelf)
+            throw new ArgumentException(words[1] + " is blocked: the click blocker lies over the view");
         int argc = words.Length - 3;
         foreach (Component c in obj.GetComponents<Component>())
         {
