@@ -1,5 +1,6 @@
 // Stand-in for Unity's value types and static services (Vector2/3, Color, Time, Screen, Application,
 // QualitySettings, Debug, Input), Resources and the assets it loads (TextAsset, Texture2D, AudioClip).
+// Application.systemLanguage comes from this machine's LANG, as a phone's player takes the phone's language.
 using System;
 using System.IO;
 
@@ -44,7 +45,7 @@ namespace UnityEngine
     {
         public static string dataPath { get; set; } = Path.Combine(AppContext.BaseDirectory, "Assets");
         public static string persistentDataPath { get; set; } = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "Escape201");
-        public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.English;
+        public static SystemLanguage systemLanguage { get; set; } = (Environment.GetEnvironmentVariable("LANG") ?? "").StartsWith("ja") ? SystemLanguage.Japanese : SystemLanguage.English;
 
         // ブラウザの代わりに開くアドレスを書く
         public static void OpenURL(string url) { Console.WriteLine("[open] " + url); }
