@@ -17,6 +17,7 @@ public sealed class Game : IDisposable
     public Game(string save = null)
     {
         StandIn.Reset();
+        RenterixLanguage.g_lang = RenterixLanguage.LANG_ID.LANG_ID_ENGLISH;// テストは英語の文で見る
         GlobalData.SetSaveData(new SaveData());
         SaveDir = save ?? Directory.CreateTempSubdirectory("escape201-").FullName;
         Application.persistentDataPath = SaveDir;
