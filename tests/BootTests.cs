@@ -50,6 +50,12 @@ public class BootTests
             Assert.True(GlobalData.GetSE());
             Assert.Equal(-80f, Volume("BGMVolume"));
             Assert.Equal(0f, Volume("SEVolume"));
+            byte[] bin = File.ReadAllBytes(Path.Combine(dir, "save.bin"));
+            Assert.Equal(1000, SaveData.SetByteToInt(bin));
+            // 版の印がない前のセーブ：画面番号が 0 番、4～7 番は 0
+            System.Array.Copy(bin, 4, bin, 0, 4);
+            System.Array.Clear(bin, 4, 4);
+            Assert.Equal(33, SaveData.SaveDataFromByte(bin).bgNo);
         }
     }
 

@@ -53,7 +53,7 @@ public class SaveData
 		int no = 0;
 		SetByteFromInt(bin, data.version, 0);
 		no += 4;
-		SetByteFromInt(bin, data.bgNo, 0);
+		SetByteFromInt(bin, data.bgNo, no);
 		no += 4;
 		if (data.bgm) {
 			bin[no] = 1;
@@ -98,7 +98,8 @@ public class SaveData
 		}
 		
 		SaveData data = new SaveData();
-		data.bgNo = SetByteToInt(bin, 0);
+		// 版の印がない前のセーブは 0 番に画面番号がある
+		data.bgNo = SetByteToInt(bin, (version == 1000) ? no : 0);
 		no += 4;
 		if (bin [no] != 0) {
 			data.bgm = true;
