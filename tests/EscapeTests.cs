@@ -73,10 +73,12 @@ public class EscapeTests
         game.Run("call m_itemList OnLRButtonClick false");
         Assert.True(Shown("Slot0/Item006"));
         Assert.False(Shown("Item001"));
+        Assert.False(Shown("m_selectImage"));// 選んだアイテムはこのページにない
         game.Run("call m_itemList OnListClick 1");// 空きの枠は何もしない
         Assert.Equal(GameMainScene.ITEM_ID.ITEM_ID_PARTS2, scene.GetSelectItem());
         game.Run("call m_itemList OnLRButtonClick false");
         Assert.True(Shown("Slot0/Item001"));
+        Assert.True(Shown("Slot1/m_selectImage"));
         game.Run("call m_itemList OnLRButtonClick true");
         Assert.True(Shown("Slot0/Item006"));
     }
@@ -270,6 +272,19 @@ public class EscapeTests
         Assert.True(Shown("BG002"));
         game.Frames(40);
         Assert.True(Saved(game, F.FLAG_ID_BG002_OPEN));
+    }
+
+    [Fact]
+    public void AFrontOfPeeledSealsDoesNotClearBG056()
+    {
+        using Game game = new Game();
+        Play(game, F.FLAG_ID_CLEAR, F.FLAG_ID_SCRIPT_SP_001);
+        game.Run("call GameMainScene OnWarp 56");
+        for (int n = 12; n < 21; n++) game.Run("call BG056 OnClick " + n);
+        Assert.Equal("X3", TextOf("Item016/m_text"));
+        game.Run("frames 40\ncall GameMainScene CloseDetailWindow\nframes 100");
+        Assert.False(GlobalData.IsFlag(F.FLAG_ID_BG056_CLEAR));
+        Assert.True(Shown("BG056"));
     }
 
     [Fact]

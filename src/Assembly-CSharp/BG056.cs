@@ -51,7 +51,7 @@ public class BG056 : QuizBG
 			{
 				this.m_seal[i].transform.GetChild(j).gameObject.SetActive(this.m_color[0, i] - 1 == j);
 			}
-			if (this.m_color[0, 0] != this.m_color[0, i])
+			if (this.m_color[0, 0] != this.m_color[0, i] || this.m_color[0, i] == 0)
 			{
 				flag = false;
 			}

@@ -129,6 +129,7 @@ public class ItemList : MonoBehaviour
 			page = 0;
 		}
 		m_page = page;
+		m_selectImage.SetActive (false);
 		for (int i = 0; i < ITEM_LIST_MAX; i++) {
 			int no = m_page * ITEM_LIST_MAX + i;
 			if (no >= m_listId.Count) {
@@ -138,6 +139,11 @@ public class ItemList : MonoBehaviour
 			if (obj != null) {
 				obj.transform.SetParent (m_listListParent [i], false);
 				obj.gameObject.SetActive (true);
+			}
+			if (m_listId [no] == m_selectId) {
+				// 選択中のアイテムの枠に選択の印を置く
+				m_selectImage.SetActive (true);
+				m_selectImage.transform.SetParent (m_listListParent [i], false);
 			}
 		}
 	}
