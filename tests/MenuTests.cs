@@ -71,6 +71,18 @@ public class MenuTests
     }
 
     [Fact]
+    public void WithoutItsKeysTheNendVideoGivesWayToGoogles()
+    {
+        using Game game = new Game();
+        AdClass ad = new AdClass();
+        ad.Init(true, "", "", "", "", "", false, false, "app", "banner", "video");
+        ad.StartAd();
+        for (int i = 0; i < 3; i++) ad.Update();
+        Assert.Contains("google rewarded video played to the end", game.Output);
+        Assert.True(ad.IsStopAd() && ad.IsAdSuccess());
+    }
+
+    [Fact]
     public void AnswersStayShutWhenTheAdFails()
     {
         using Game game = new Game();

@@ -291,6 +291,11 @@ public class AdClass
 		}
 		switch (m_interMove) {
 		case 50:
+			if (m_InterstitialVideoAd == null) {
+				// 動画を作れなかったときは読み込み失敗と同じ
+				m_interMove = 200;
+				break;
+			}
 			m_InterstitialVideoAd.Load ();
 			m_interMove++;
 			break;

@@ -1,6 +1,6 @@
 // Stand-in for the ad plug-ins the game uses (Nend: NendUnityPlugin.*, Google Mobile Ads: GoogleMobileAds.Api).
 // No ad network: banners print when shown or hidden; a rewarded video loads and, when shown, rewards and
-// closes as a test ad does; StandIn.AdFails makes every video fail to load.
+// closes as a test ad does; StandIn.AdFails makes every video fail to load; a Nend video needs its spot id and key.
 using System;
 using UnityEngine;
 
@@ -58,7 +58,12 @@ namespace NendUnityPlugin.AD.Video
 
     public class NendAdRewardedVideo : NendAdVideo
     {
-        public static NendAdRewardedVideo NewVideoAd(string spotId, string apiKey) => new NendAdRewardedVideo();
+        // スポット ID か API キーがないと作れない
+        public static NendAdRewardedVideo NewVideoAd(string spotId, string apiKey)
+        {
+            if (string.IsNullOrEmpty(spotId) || string.IsNullOrEmpty(apiKey)) throw new ArgumentException("spot id and api key are needed");
+            return new NendAdRewardedVideo();
+        }
     }
 }
 
