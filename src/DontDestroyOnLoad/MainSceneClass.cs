@@ -120,7 +120,7 @@ public class MainSceneClass : MonoBehaviour
 
   public void SetRelease()
   {
-    m_debugText.gameObject.SetActive(false);
+    if (m_debugText != null) { m_debugText.gameObject.SetActive(false); }
   }
   public void SetDebugText(string text)
   {
@@ -240,6 +240,7 @@ public class MainSceneClass : MonoBehaviour
     if (no < m_bgmData.Length)
     {
       BGMPlay(m_bgmData[no]);
+      m_bgmNo = no;
     }
     else if (m_soundList != null)
     {
@@ -247,27 +248,29 @@ public class MainSceneClass : MonoBehaviour
       if (no < m_soundList.m_bgmData.Length)
       {
         BGMPlay(m_soundList.m_bgmData[no]);
+        m_bgmNo = no + m_bgmData.Length;
       }
       no += m_bgmData.Length;
     }
-
-    m_bgmNo = no;
   }
   public void BGMFadePlay(int no, float t)
   {
     BGMPlay(no);
+    m_bgm.volume = 0;
     m_bgm.DOFade(1, t);
   }
 
   public void BGMFadePlay(AudioClip clip, float t)
   {
     BGMPlay(clip);
+    m_bgm.volume = 0;
     m_bgm.DOFade(1, t);
   }
   public void BGMPlay(AudioClip clip)
   {
     if (m_bgm == null) { return; }
 
+    m_bgm.DOKill();// 前のフェードを止める
     m_bgm.clip = clip;
     m_bgm.volume = 1;
     m_bgm.Play();
@@ -283,7 +286,7 @@ public class MainSceneClass : MonoBehaviour
   {
     if (m_bgmNo >= 0)
     {
-      m_bgm.DOFade(0, t);
+      m_bgm.DOFade(0, t).OnComplete(m_bgm.Stop);
     }
     m_bgmNo = -1;
   }

@@ -1,4 +1,4 @@
-// Stand-in for Unity's audio (AudioSource, UnityEngine.Audio mixer) and DOTween's DOFade: no sound here;
+// Stand-in for Unity's audio (AudioSource, UnityEngine.Audio mixer) and DOTween's DOFade, DOKill and OnComplete: no sound here;
 // AudioSource.Play prints the clip's name (the stand-in speaker) unless its mixer group is turned down.
 using System;
 using System.Collections.Generic;
@@ -53,8 +53,19 @@ namespace UnityEngine.Audio
 
 namespace DG.Tweening
 {
+    public delegate void TweenCallback();
+
+    public class Tweener { }
+
+    // フェードは時間をかけずにすぐ終わる：止めるフェードは残らず、終わりの処理はすぐに呼ばれる
     public static class ShortcutExtensions
     {
-        public static void DOFade(this UnityEngine.AudioSource target, float endValue, float duration) { target.volume = endValue; }
+        public static Tweener DOFade(this UnityEngine.AudioSource target, float endValue, float duration) { target.volume = endValue; return new Tweener(); }
+        public static int DOKill(this UnityEngine.Component target, bool complete = false) => 0;
+    }
+
+    public static class TweenSettingsExtensions
+    {
+        public static T OnComplete<T>(this T t, TweenCallback action) where T : Tweener { action(); return t; }
     }
 }
