@@ -1,4 +1,5 @@
-// The memo pad: drawn pages are saved as memo0..9.bin and come back at the next start.
+// The memo pad: taps on the image's place on the screen draw its dots; drawn pages are saved as memo0..9.bin
+// and come back at the next start.
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -14,8 +15,9 @@ public class MemoTests
             dir = game.SaveDir;
             GlobalData.SetFlag(GlobalData.FLAG_ID.FLAG_ID_SCRIPT_001);
             game.StartGame();
-            game.Run("call GameMainScene MemoButtonClick\ncall m_memo OnPointerDown 10,10\ncall m_memo OnDrag 30,10");
-            game.Run("call m_memo OnNextClick\ncall m_memo OnNextClick\ncall m_memo OnNextClick\ncall m_memo OnPointerDown 5,60\ncall m_memo OnDrag 5,90");
+            // 画像は画面の (14, 224) から 512×512：画素 (10, 10) は画面の (54, 264)
+            game.Run("call GameMainScene MemoButtonClick\ncall m_memo OnPointerDown 54,264\ncall m_memo OnDrag 134,264");
+            game.Run("call m_memo OnNextClick\ncall m_memo OnNextClick\ncall m_memo OnNextClick\ncall m_memo OnPointerDown 34,464\ncall m_memo OnDrag 34,584");
             game.Run("call m_memo OnCloseClick\nframes 12");
             Assert.Null(GameObject.Find("m_memo/m_window"));
             Assert.True(GlobalData.IsMemoSaveFlag());

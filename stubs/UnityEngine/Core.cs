@@ -1,4 +1,5 @@
-// Stand-in for Unity's object model (UnityEngine.Object, GameObject, Component, Transform, MonoBehaviour)
+// Stand-in for Unity's object model (UnityEngine.Object, GameObject, Component, Transform, RectTransform and
+// RectTransformUtility on a canvas laid over the screen, Camera, MonoBehaviour)
 // and for the player's frame loop, which the host (example/, tests) drives through StandIn.
 using System;
 using System.Collections;
@@ -125,6 +126,8 @@ namespace UnityEngine
         internal readonly List<Transform> m_children = new List<Transform>();
         public Transform parent { get; private set; }
         public Vector3 localPosition { get; set; }
+        // 画面の上の位置（キャンバスは画面に重ねる作り）
+        public Vector3 position { get; set; }
         public int childCount => m_children.Count;
         public Transform GetChild(int index) => m_children[index];
 
@@ -157,7 +160,20 @@ namespace UnityEngine
     public class RectTransform : Transform
     {
         public Vector2 sizeDelta { get; set; }
+        // 中心を基準にした大きさ
+        public Rect rect => new Rect(-sizeDelta.x / 2, -sizeDelta.y / 2, sizeDelta.x, sizeDelta.y);
     }
+
+    public static class RectTransformUtility
+    {
+        public static bool ScreenPointToLocalPointInRectangle(RectTransform rect, Vector2 screenPoint, Camera cam, out Vector2 localPoint)
+        {
+            localPoint = new Vector2(screenPoint.x - rect.position.x, screenPoint.y - rect.position.y);
+            return true;
+        }
+    }
+
+    public class Camera : Behaviour { }
 
     public class YieldInstruction { }
 

@@ -1,4 +1,4 @@
-// Stand-in for Unity's value types and static services (Vector2/3, Color, Time, Screen, Application,
+// Stand-in for Unity's value types and static services (Vector2/3, Rect, Color, Time, Screen, Application,
 // QualitySettings, Debug, Input), Resources and the assets it loads (TextAsset, Texture2D, AudioClip).
 // Application.systemLanguage comes from this machine's LANG, as a phone's player takes the phone's language.
 using System;
@@ -17,6 +17,12 @@ namespace UnityEngine
     {
         public float x, y, z;
         public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
+    }
+
+    public struct Rect
+    {
+        public float x, y, width, height;
+        public Rect(float x, float y, float width, float height) { this.x = x; this.y = y; this.width = width; this.height = height; }
     }
 
     public struct Color

@@ -7,6 +7,7 @@ namespace UnityEngine.UI
     public class Graphic : Behaviour
     {
         public Color color { get; set; } = Color.white;
+        public RectTransform rectTransform => (RectTransform)transform;
     }
 
     public class Text : Graphic
@@ -42,6 +43,7 @@ namespace UnityEngine.EventSystems
     public class PointerEventData
     {
         public Vector2 position { get; set; }
+        public Camera pressEventCamera { get; set; }
     }
 
     public interface IPointerDownHandler { void OnPointerDown(PointerEventData eventData); }

@@ -151,8 +151,7 @@ public class Memo : MonoBehaviour, IPointerDownHandler, IDragHandler
     if (!m_window.activeSelf)
       return;
 
-    m_lastX = (int)eventData.position.x;
-    m_lastY = (int)eventData.position.y;
+    GetPixelPos(eventData, out m_lastX, out m_lastY);
     DrawPoint(m_lastX, m_lastY);
     SetBuffer();
   }
@@ -167,12 +166,28 @@ public class Memo : MonoBehaviour, IPointerDownHandler, IDragHandler
     if (!m_window.activeSelf)
       return;
 
-    int x = (int)eventData.position.x;
-    int y = (int)eventData.position.y;
+    int x, y;
+    GetPixelPos(eventData, out x, out y);
     DrawLine(m_lastX, m_lastY, x, y);
     m_lastX = x;
     m_lastY = y;
     SetBuffer();
+  }
+
+  /// <summary>
+  /// 画面の位置を画像の画素の位置にする
+  /// </summary>
+  private void GetPixelPos(
+    PointerEventData eventData,
+    out int x,
+    out int y
+  )
+  {
+    Vector2 pos;
+    RectTransformUtility.ScreenPointToLocalPointInRectangle(m_image.rectTransform, eventData.position, eventData.pressEventCamera, out pos);
+    Rect rect = m_image.rectTransform.rect;
+    x = (int)((pos.x - rect.x) * MEMO_WIDTH / rect.width);
+    y = (int)((pos.y - rect.y) * MEMO_HEIGHT / rect.height);
   }
 
   /// <summary>
