@@ -1,4 +1,4 @@
-// Story scripts through GameMainScene: touches, skip, and the branch orders of the script player.
+// Story scripts through GameMainScene: touches, skip, and the branch and fade orders of the script player.
 using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
@@ -41,11 +41,11 @@ public class ScriptTests
     }
 
     [Fact]
-    public void LanguageBranchJumpsAndAContinueOrderWaits()
+    public void LanguageBranchJumpsAContinueOrderWaitsAndFadesOfNoTimeEndAtOnce()
     {
         string data = Directory.CreateTempSubdirectory("escape201-data-").FullName;
         Directory.CreateDirectory(Path.Combine(data, "Resources"));
-        File.WriteAllText(Path.Combine(data, "Resources", "advT.txt"), "CHECK_LANGUAGE_JP 3\nTEXT EN\nEND\nMASK_START\nMASK_CHECK\nTEXT JP\nEND\n");
+        File.WriteAllText(Path.Combine(data, "Resources", "advT.txt"), "CHECK_LANGUAGE_JP 4\nBLACK_OUT 0\nTEXT EN\nEND\nMASK_START\nMASK_CHECK\nFADE_IN 0\nTEXT JP\nEND\n");
         File.WriteAllText(Path.Combine(data, "Resources", "textT.json"), "{ \"id\": [\"EN\", \"JP\"], \"en\": [\"english\", \"masked\"], \"jp\": [\"英語\", \"日本語\"] }");
         using Game game = new Game();
         GlobalData.SetFlag(GlobalData.FLAG_ID.FLAG_ID_SCRIPT_001);
@@ -56,8 +56,10 @@ public class ScriptTests
             Application.dataPath = data;
             scene.m_script.SetScript("advT", "textT");
             scene.m_script.StartScript();
-            game.Frames(1);
+            game.Frames(3);
             Assert.Equal("english", scene.m_script.m_text.text);
+            Image curtain = Game.Find<Image>("BOMat");
+            Assert.True(curtain.enabled && curtain.color.a == 1f);
 
             RenterixLanguage.g_lang = RenterixLanguage.LANG_ID.LANG_ID_JAPAN;
             scene.m_script.SetScript("advT", "textT");
@@ -67,6 +69,7 @@ public class ScriptTests
             Assert.True(GameObject.Find("m_scriptMaskBG") != null);
             game.Frames(20);
             Assert.Equal("日本語", scene.m_script.m_text.text);
+            Assert.False(curtain.enabled);
         }
         finally
         {

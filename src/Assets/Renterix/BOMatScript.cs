@@ -42,6 +42,12 @@ public class BOMatScript : MonoBehaviour
         m_time = time;
         m_timer = 0.0f;
         image.enabled = true;
+        if (time <= 0.0f)
+        {
+            // 時間がなければすぐに終わりの色
+            image.color = col;
+            image.enabled = (col.a > 0.0f);
+        }
     }
 
     void Update()
