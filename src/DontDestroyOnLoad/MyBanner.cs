@@ -166,5 +166,6 @@ public class MyBanner : MonoBehaviour
       raw.texture = img;
       m_imgFinish = true;
     }
+    request.Dispose();
   }
 }

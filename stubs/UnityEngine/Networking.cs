@@ -39,7 +39,7 @@ namespace UnityEngine.Networking
 
     public class UnityWebRequestAsyncOperation : AsyncOperation { }
 
-    public class UnityWebRequest
+    public class UnityWebRequest : IDisposable
     {
         static readonly HttpClient s_client = new HttpClient { Timeout = TimeSpan.FromSeconds(5) };
 
@@ -58,6 +58,9 @@ namespace UnityEngine.Networking
 
         public static UnityWebRequest Get(string uri) => new UnityWebRequest(uri, null);
         public static UnityWebRequest Post(string uri, WWWForm formData) => new UnityWebRequest(uri, formData);
+
+        // 受け取ったデータを放す
+        public void Dispose() { downloadHandler.data = null; }
 
         public UnityWebRequestAsyncOperation SendWebRequest()
         {

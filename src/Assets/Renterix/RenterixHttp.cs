@@ -53,6 +53,7 @@ public class RenterixHttp : MonoBehaviour
             m_result = request.downloadHandler.text;
             m_error = ALIHTTPERROR.ErrNone;
         }
+        request.Dispose();
         m_end = true;
     }
 

@@ -439,7 +439,7 @@ public class GameMainScene : ParentScene
                 }
               }
             }
-            if (m_memoSaveNo >= 10)
+            if (m_memoSaveNo >= 9)// memo0～memo9 の 10 枚
             {
               m_memo.SetBuffer();
               m_phase++;
