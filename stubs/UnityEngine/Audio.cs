@@ -61,7 +61,7 @@ namespace DG.Tweening
     public static class ShortcutExtensions
     {
         public static Tweener DOFade(this UnityEngine.AudioSource target, float endValue, float duration) { target.volume = endValue; return new Tweener(); }
-        public static int DOKill(this UnityEngine.Component target, bool complete = false) => 0;
+        public static int DOKill(this UnityEngine.Component target) => 0;
     }
 
     public static class TweenSettingsExtensions
