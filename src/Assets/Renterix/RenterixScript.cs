@@ -21,8 +21,8 @@ using UnityEngine.UI;
 //   それ以外は SetFunction で登録された関数を数値の引数で呼ぶ(例: START_SE 5 400)
 public class RenterixScript : MonoBehaviour
 {
-    // 登録する関数(setData は命令の引数 int[]、scliptData は SetFunction で渡したデータ)
-    public delegate int RenterixScriptFunc(object setData, object scliptData);
+    // 登録する関数(setData は命令の引数 int[]、scriptData は SetFunction で渡したデータ)
+    public delegate int RenterixScriptFunc(object setData, object scriptData);
 
     // ParentScene が登録する命令
     public enum ADV_ORDER

@@ -855,7 +855,7 @@ public class GameMainScene : ParentScene
   /// </summary>
   public int ScriptSetCharaAlpha(
     object setData,
-    object scliptData
+    object scriptData
   )
   {
     int[] tmp = (int[])setData;
@@ -870,7 +870,7 @@ public class GameMainScene : ParentScene
   /// </summary>
   public int ScriptStartMask(
     object setData,
-    object scliptData
+    object scriptData
   )
   {
      m_scriptMask.enabled = true;
@@ -885,7 +885,7 @@ public class GameMainScene : ParentScene
   /// </summary>
   public int ScriptCheckMask(
     object setData,
-    object scliptData
+    object scriptData
   )
   {
     AnimatorStateInfo info=m_script.gameObject.GetComponent<Animator>().GetCurrentAnimatorStateInfo(1);
@@ -900,7 +900,7 @@ public class GameMainScene : ParentScene
   /// </summary>
   public int ScriptMaskOFF(
     object setData,
-    object scliptData
+    object scriptData
   )
   {
      m_scriptMask.enabled = false;
@@ -913,7 +913,7 @@ public class GameMainScene : ParentScene
   /// </summary>
   public int ScriptBGAnim(
     object setData,
-    object scliptData
+    object scriptData
   )
   {
     QuizBG ctrl = m_quiz.GetBG();
@@ -929,7 +929,7 @@ public class GameMainScene : ParentScene
   /// </summary>
   public int ScriptOpeningAnim(
     object setData,
-    object scliptData
+    object scriptData
   )
   {
     int[] tmp = (int[])setData;
@@ -946,7 +946,7 @@ public class GameMainScene : ParentScene
   /// </summary>
   public int ScriptCheckBGAnim(
     object setData,
-    object scliptData
+    object scriptData
   )
   {
     QuizBG ctrl = m_quiz.GetBG();

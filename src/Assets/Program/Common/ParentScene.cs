@@ -497,13 +497,13 @@ public class ParentScene : MonoBehaviour
         m_scriptSeNo = -1;
     }
 
-    public int CheckScriptCond(object setData,object scliptData)
+    public int CheckScriptCond(object setData,object scriptData)
     {
-        if (_CheckScriptCond((RenterixScript.ConditonFuncData)setData, scliptData)) return 1;
+        if (_CheckScriptCond((RenterixScript.ConditonFuncData)setData, scriptData)) return 1;
         return 0;
     }
 
-    public bool _CheckScriptCond(RenterixScript.ConditonFuncData setData, object scliptData,bool checkNext = false)
+    public bool _CheckScriptCond(RenterixScript.ConditonFuncData setData, object scriptData,bool checkNext = false)
     {
         int flag = setData.f;
         int num = setData.n;
@@ -542,43 +542,43 @@ public class ParentScene : MonoBehaviour
         return false;
     }
 
-    public int ScriptCharaOrderFunc(object setData, object scliptData)
+    public int ScriptCharaOrderFunc(object setData, object scriptData)
     {
         int[] setD = (int[])setData;
         int charaNo = setD[0];//キャラクタ番号
-        RenterixScript script = (RenterixScript)scliptData;
+        RenterixScript script = (RenterixScript)scriptData;
         script.ChangeCharaOrder(charaNo);
         return -2;//次に行く
     }
 
-    public int ScriptCharaAnimFunc(object setData, object scliptData)
+    public int ScriptCharaAnimFunc(object setData, object scriptData)
     {
         int[] setD = (int[])setData;
         int charaNo = setD[0];//キャラクタ番号
         int animNo = setD[1];//アニメ番号
-        RenterixScript script = (RenterixScript)scliptData;
+        RenterixScript script = (RenterixScript)scriptData;
         RenterixScript.RenterixCharaData chara = script.GetCharaData(charaNo);
         chara.SetAnim(animNo);
         return -2;//次に行く
     }
-    public int ScriptCheckAnimFunc(object setData, object scliptData)
+    public int ScriptCheckAnimFunc(object setData, object scriptData)
     {
         int[] setD = (int[])setData;
         int charaNo = setD[0];//キャラクタ番号
         int animNo = setD[1];//アニメ番号
-        RenterixScript script = (RenterixScript)scliptData;
+        RenterixScript script = (RenterixScript)scriptData;
         if (script.GetCharaData(charaNo).CheckAnim(animNo))
         {
             return -1;//もう一度同じ命令
         }
         return -2;//次に行く
     }
-    virtual public int ScriptChangeSceneFunc(object setData, object scliptData)
+    virtual public int ScriptChangeSceneFunc(object setData, object scriptData)
     {
         return -2;//次に行く
     }
 
-    public int ScriptStartSe(object setData, object scliptData)
+    public int ScriptStartSe(object setData, object scriptData)
     {
         int[] setD = (int[])setData;
         if (setD.Length > 1)
@@ -593,39 +593,39 @@ public class ParentScene : MonoBehaviour
 
         return -2;//次に行く
     }
-    public int ScriptStartBGM(object setData, object scliptData)
+    public int ScriptStartBGM(object setData, object scriptData)
     {
         int[] setD = (int[])setData;
         BGMFadePlay((BGM_NO)setD[0]);
         return -2;//次に行く
     }
-    public int ScriptStopBGM(object setData, object scliptData)
+    public int ScriptStopBGM(object setData, object scriptData)
     {
         BGMFadeStop();
         return -2;//次に行く
     }
     
-    public int ScriptCheckLanguageJp(object setData, object scliptData)
+    public int ScriptCheckLanguageJp(object setData, object scriptData)
     {
         int[] setD = (int[])setData;
         if(RenterixLanguage.g_lang == RenterixLanguage.LANG_ID.LANG_ID_JAPAN) return setD[0]; // 分岐ジャンプ
         return -2;//次に行く
     }
-    public int ScriptCheckGoogle(object setData, object scliptData)
+    public int ScriptCheckGoogle(object setData, object scriptData)
     {
         int[] setD = (int[])setData;
         if (!m_review || GlobalData.IsFlag(GlobalData.FLAG_ID.FLAG_ID_SCRIPT_SP_001)) return setD[0]; // 分岐ジャンプ
         return -2;//次に行く
     }
     // 高評価を聞く
-    public int PleaseReview(object setData, object scliptData)
+    public int PleaseReview(object setData, object scriptData)
     {
         m_reviewCheck = true;
         StartYNWindow(GlobalData.GetStringData("ST_GAME001"));
         return -2;//次に行く
     }
 
-    public int ScriptSePlay(object setData, object scliptData)
+    public int ScriptSePlay(object setData, object scriptData)
     {
         int[] setD = (int[])setData;
         if (setD[0] == 1)
