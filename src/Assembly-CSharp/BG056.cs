@@ -17,13 +17,13 @@ public class BG056 : QuizBG
 			this.m_scene.ClickNG(true);
 			break;
 		case 2:
-			this.m_timer += UnityEngine.Time.deltaTime;
+			this.m_timer += Time.deltaTime;
 			if (this.m_timer >= 1f)
 			{
 				GlobalData.SetFlag(GlobalData.FLAG_ID.FLAG_ID_BG056_CLEAR);
-				for (GameMainScene.ITEM_ID ITEM_ID = GameMainScene.ITEM_ID.ITEM_ID_SEERU1; ITEM_ID <= GameMainScene.ITEM_ID.ITEM_ID_SEERU6; ITEM_ID++)
+				for (GameMainScene.ITEM_ID itemId = GameMainScene.ITEM_ID.ITEM_ID_SEERU1; itemId <= GameMainScene.ITEM_ID.ITEM_ID_SEERU6; itemId++)
 				{
-					this.m_scene.UnsetItemList(ITEM_ID);
+					this.m_scene.UnsetItemList(itemId);
 				}
 				this.m_scene.ChangeBG(2);
 				this.m_ok = 0;
@@ -66,95 +66,95 @@ public class BG056 : QuizBG
 	{
 		if (no < 12)
 		{
-			int[] array = new int[3];
+			int[] line = new int[3];
 			if (no < 3)
 			{
-				int num = no * 3;
+				int row = no * 3;
 				for (int i = 0; i < 3; i++)
 				{
-					array[i] = this.m_color[0, num + i];
+					line[i] = this.m_color[0, row + i];
 				}
 				for (int j = 0; j < 3; j++)
 				{
 					for (int k = 0; k < 3; k++)
 					{
-						this.m_color[j, num + k] = this.m_color[j + 1, num + k];
+						this.m_color[j, row + k] = this.m_color[j + 1, row + k];
 					}
 				}
-				for (int l = 0; l < 3; l++)
+				for (int i = 0; i < 3; i++)
 				{
-					this.m_color[3, num + l] = array[l];
+					this.m_color[3, row + i] = line[i];
 				}
 			}
 			else if (no < 6)
 			{
-				int num2 = (no - 3) * 3;
-				for (int m = 0; m < 3; m++)
+				int row = (no - 3) * 3;
+				for (int i = 0; i < 3; i++)
 				{
-					array[m] = this.m_color[3, num2 + m];
+					line[i] = this.m_color[3, row + i];
 				}
-				for (int n = 0; n < 3; n++)
+				for (int j = 0; j < 3; j++)
 				{
-					for (int num3 = 0; num3 < 3; num3++)
+					for (int k = 0; k < 3; k++)
 					{
-						this.m_color[3 - n, num2 + num3] = this.m_color[3 - n - 1, num2 + num3];
+						this.m_color[3 - j, row + k] = this.m_color[3 - j - 1, row + k];
 					}
 				}
-				for (int num4 = 0; num4 < 3; num4++)
+				for (int i = 0; i < 3; i++)
 				{
-					this.m_color[0, num2 + num4] = array[num4];
+					this.m_color[0, row + i] = line[i];
 				}
 			}
 			else if (no < 9)
 			{
-				int[] array2 = new int[]
+				int[] ring = new int[]
 				{
 					0,
 					5,
 					2,
 					4
 				};
-				int num5 = no - 6;
-				for (int num6 = 0; num6 < 3; num6++)
+				int col = no - 6;
+				for (int i = 0; i < 3; i++)
 				{
-					array[num6] = this.m_color[0, num5 + num6 * 3];
+					line[i] = this.m_color[0, col + i * 3];
 				}
-				for (int num7 = 0; num7 < 3; num7++)
+				for (int j = 0; j < 3; j++)
 				{
-					for (int num8 = 0; num8 < 3; num8++)
+					for (int k = 0; k < 3; k++)
 					{
-						this.m_color[array2[num7], num5 + num8 * 3] = this.m_color[array2[num7 + 1], num5 + num8 * 3];
+						this.m_color[ring[j], col + k * 3] = this.m_color[ring[j + 1], col + k * 3];
 					}
 				}
-				for (int num9 = 0; num9 < 3; num9++)
+				for (int i = 0; i < 3; i++)
 				{
-					this.m_color[array2[3], num5 + num9 * 3] = array[num9];
+					this.m_color[ring[3], col + i * 3] = line[i];
 				}
 			}
 			else
 			{
-				int[] array3 = new int[]
+				int[] ring = new int[]
 				{
 					0,
 					4,
 					2,
 					5
 				};
-				int num10 = no - 9;
-				for (int num11 = 0; num11 < 3; num11++)
+				int col = no - 9;
+				for (int i = 0; i < 3; i++)
 				{
-					array[num11] = this.m_color[0, num10 + num11 * 3];
+					line[i] = this.m_color[0, col + i * 3];
 				}
-				for (int num12 = 0; num12 < 3; num12++)
+				for (int j = 0; j < 3; j++)
 				{
-					for (int num13 = 0; num13 < 3; num13++)
+					for (int k = 0; k < 3; k++)
 					{
-						this.m_color[array3[num12], num10 + num13 * 3] = this.m_color[array3[num12 + 1], num10 + num13 * 3];
+						this.m_color[ring[j], col + k * 3] = this.m_color[ring[j + 1], col + k * 3];
 					}
 				}
-				for (int num14 = 0; num14 < 3; num14++)
+				for (int i = 0; i < 3; i++)
 				{
-					this.m_color[array3[3], num10 + num14 * 3] = array[num14];
+					this.m_color[ring[3], col + i * 3] = line[i];
 				}
 			}
 		}
