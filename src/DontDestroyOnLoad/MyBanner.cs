@@ -31,8 +31,8 @@ public class MyBanner : MonoBehaviour
 
   public void InitPos(float screenWidth, float screenHeight)
   {
-    float rate = (float)screenWidth / (float)screenHeight;
-    float aspect = (float)Screen.width / (float)Screen.height / rate;
+    float rate = screenWidth / screenHeight;
+    float aspect = (float)Screen.width / Screen.height / rate;
 
     RectTransform rect = GetComponent<RectTransform>();
     float height = rect.sizeDelta.y;

@@ -43,7 +43,7 @@ public class BG011 : QuizBG {
             if (!GlobalData.IsFlag(GlobalData.FLAG_ID.FLAG_ID_CLEAR)) {
                 // 引き出し
                 for (int i = 0; i < m_hikidashiData.Length; i++) {
-                    m_hikidashiData[i].Update(m_scene, m_hikidashi[i], (GlobalData.FLAG_ID) (GlobalData.FLAG_ID.FLAG_ID_BG011_DOWN_OPEN - (i * 2)), GLOBAL_SE_DEFINE.GLOBAL_SE_HIKIDASHI_OPEN_NO);
+                    m_hikidashiData[i].Update(m_scene, m_hikidashi[i], GlobalData.FLAG_ID.FLAG_ID_BG011_DOWN_OPEN - (i * 2), GLOBAL_SE_DEFINE.GLOBAL_SE_HIKIDASHI_OPEN_NO);
                 }
             } else {
                 m_hikidashiData[2].Update(m_scene, m_hikidashi[2], GlobalData.FLAG_ID.FLAG_ID_BG011_UP_OPEN2, GLOBAL_SE_DEFINE.GLOBAL_SE_HIKIDASHI_OPEN_NO);
@@ -74,7 +74,7 @@ public class BG011 : QuizBG {
                             return;
                         }
 
-                        flag = m_hikidashiData[i].Hikidashi(m_scene, 1 + i, (GlobalData.FLAG_ID) (GlobalData.FLAG_ID.FLAG_ID_BG011_DOWN_ITEM - (i * 2)), (GlobalData.FLAG_ID) (GlobalData.FLAG_ID.FLAG_ID_BG011_DOWN_OPEN - (i * 2)), m_hikidashiItem[i], m_hikidashi[i], itemID, GLOBAL_SE_DEFINE.GLOBAL_SE_HIKIDASHI_OPEN_NO, GLOBAL_SE_DEFINE.GLOBAL_SE_HIKIDASHI_CLOSE_NO, itemID, 12 + i, null, null);
+                        flag = m_hikidashiData[i].Hikidashi(m_scene, 1 + i, GlobalData.FLAG_ID.FLAG_ID_BG011_DOWN_ITEM - (i * 2), GlobalData.FLAG_ID.FLAG_ID_BG011_DOWN_OPEN - (i * 2), m_hikidashiItem[i], m_hikidashi[i], itemID, GLOBAL_SE_DEFINE.GLOBAL_SE_HIKIDASHI_OPEN_NO, GLOBAL_SE_DEFINE.GLOBAL_SE_HIKIDASHI_CLOSE_NO, itemID, 12 + i, null, null);
                     } else {
                         // 引き出し閉じる
                         m_hikidashiData[i].Reset();

@@ -83,7 +83,7 @@ public class BG034 : QuizBG
 							item2No = 50;
 							break;
 						}
-						ret = m_hikidashiData[i].Hikidashi(m_scene, 1 + i, (GlobalData.FLAG_ID)(tbl[i] + 1), tbl[i], m_hikidashiItem[i], m_hikidashi[i], item, GLOBAL_SE_DEFINE.GLOBAL_SE_HIKIDASHI_OPEN_NO, GLOBAL_SE_DEFINE.GLOBAL_SE_HIKIDASHI_CLOSE_NO, item, item2No, null);
+						ret = m_hikidashiData[i].Hikidashi(m_scene, 1 + i, tbl[i] + 1, tbl[i], m_hikidashiItem[i], m_hikidashi[i], item, GLOBAL_SE_DEFINE.GLOBAL_SE_HIKIDASHI_OPEN_NO, GLOBAL_SE_DEFINE.GLOBAL_SE_HIKIDASHI_CLOSE_NO, item, item2No, null);
 					} else {
 						m_hikidashiData[i].Reset();
 						m_hikidashi[i].SetActive(false);

@@ -296,9 +296,9 @@ public class GameMainScene : ParentScene
 
         for (int i = 0; i < tmpbuf.Length; i++)
         {
-          tmpbyte[i * 3 + 0] = (byte)(((float)byte.MaxValue) * tmpbuf[i].r);
-          tmpbyte[i * 3 + 1] = (byte)(((float)byte.MaxValue) * tmpbuf[i].g);
-          tmpbyte[i * 3 + 2] = (byte)(((float)byte.MaxValue) * tmpbuf[i].b);
+          tmpbyte[i * 3 + 0] = (byte)(byte.MaxValue * tmpbuf[i].r);
+          tmpbyte[i * 3 + 1] = (byte)(byte.MaxValue * tmpbuf[i].g);
+          tmpbyte[i * 3 + 2] = (byte)(byte.MaxValue * tmpbuf[i].b);
         }
         m_file = new RenterixFile();
         m_file.SaveFileData("memo" + m_memoSaveNo + ".bin",tmpbyte);
@@ -433,9 +433,9 @@ public class GameMainScene : ParentScene
               {
                 for (int i=0;i<tmpbuf.Length;i++)
                 {
-                  tmpbuf[i].r = ((float)data[i*3+0])/((float)byte.MaxValue);
-                  tmpbuf[i].g = ((float)data[i*3+1])/((float)byte.MaxValue);
-                  tmpbuf[i].b = ((float)data[i*3+2])/((float)byte.MaxValue);
+                  tmpbuf[i].r = data[i*3+0]/(float)byte.MaxValue;
+                  tmpbuf[i].g = data[i*3+1]/(float)byte.MaxValue;
+                  tmpbuf[i].b = data[i*3+2]/(float)byte.MaxValue;
                 }
               }
             }
@@ -860,7 +860,7 @@ public class GameMainScene : ParentScene
   {
     int[] tmp = (int[])setData;
 
-    m_chara[tmp[0]-1].SetAlpha(((float)tmp[1])/255f,((float)tmp[2])/1000f);
+    m_chara[tmp[0]-1].SetAlpha(tmp[1]/255f,tmp[2]/1000f);
 
     return (int)RenterixScript.SCRIPT_FUNC_RESULT.SCRIPT_FUNC_RESULT_END;
   }
