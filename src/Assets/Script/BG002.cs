@@ -12,7 +12,7 @@ public class BG002 : QuizBG {
         }
 
         if(GlobalData.IsFlag(GlobalData.FLAG_ID.FLAG_ID_BG056_CLEAR) && !GlobalData.IsFlag(GlobalData.FLAG_ID.FLAG_ID_BG002_OPEN)) {
-            StartUseItem(new UseItem("Start2", 0, GlobalData.FLAG_ID.FLAG_ID_BG002_OPEN, 0, null, 0f, true));
+            StartUseItem(new UseItem("Start2", GameMainScene.ITEM_ID.ITEM_ID_NON, GlobalData.FLAG_ID.FLAG_ID_BG002_OPEN, 0, null, 0f, true));
         }
 
         if(GlobalData.IsFlag(GlobalData.FLAG_ID.FLAG_ID_BG002_OPEN) && !GlobalData.IsFlag(GlobalData.FLAG_ID.FLAG_ID_BG002_ITEM)) {
@@ -45,7 +45,7 @@ public class BG002 : QuizBG {
                 if (GlobalData.IsFlag(GlobalData.FLAG_ID.FLAG_ID_BG002_ITEM)) {
                     return;
                 }
-                HikidashiData.GetItem(m_scene, GlobalData.FLAG_ID.FLAG_ID_BG002_ITEM, m_card, GameMainScene.ITEM_ID.ITEM_ID_CARD, 0);
+                HikidashiData.GetItem(m_scene, GlobalData.FLAG_ID.FLAG_ID_BG002_ITEM, m_card, GameMainScene.ITEM_ID.ITEM_ID_CARD, GameMainScene.ITEM_ID.ITEM_ID_NON);
             } else {
                 m_scene.ChangeBG(56);
             }

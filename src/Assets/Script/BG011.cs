@@ -87,7 +87,7 @@ public class BG011 : QuizBG {
                     return;
                 }
             } else {
-                if (!m_hikidashiData[2].Hikidashi(m_scene, 3, GlobalData.FLAG_ID.FLAG_ID_BG011_UP_ITEM2, GlobalData.FLAG_ID.FLAG_ID_BG011_UP_OPEN2, m_hikidashiCard, m_hikidashi[2], GameMainScene.ITEM_ID.ITEM_ID_CARD, GLOBAL_SE_DEFINE.GLOBAL_SE_HIKIDASHI_OPEN_NO, GLOBAL_SE_DEFINE.GLOBAL_SE_HIKIDASHI_CLOSE_NO, 0, 55, null, null)) {
+                if (!m_hikidashiData[2].Hikidashi(m_scene, 3, GlobalData.FLAG_ID.FLAG_ID_BG011_UP_ITEM2, GlobalData.FLAG_ID.FLAG_ID_BG011_UP_OPEN2, m_hikidashiCard, m_hikidashi[2], GameMainScene.ITEM_ID.ITEM_ID_CARD, GLOBAL_SE_DEFINE.GLOBAL_SE_HIKIDASHI_OPEN_NO, GLOBAL_SE_DEFINE.GLOBAL_SE_HIKIDASHI_CLOSE_NO, GameMainScene.ITEM_ID.ITEM_ID_NON, 55, null, null)) {
                     return;
                 }
             }

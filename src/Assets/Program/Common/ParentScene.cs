@@ -548,7 +548,7 @@ public class ParentScene : MonoBehaviour
         int charaNo = setD[0];//キャラクタ番号
         RenterixScript script = (RenterixScript)scriptData;
         script.ChangeCharaOrder(charaNo);
-        return -2;//次に行く
+        return (int)RenterixScript.SCRIPT_FUNC_RESULT.SCRIPT_FUNC_RESULT_END;//次に行く
     }
 
     public int ScriptCharaAnimFunc(object setData, object scriptData)
@@ -559,7 +559,7 @@ public class ParentScene : MonoBehaviour
         RenterixScript script = (RenterixScript)scriptData;
         RenterixScript.RenterixCharaData chara = script.GetCharaData(charaNo);
         chara.SetAnim(animNo);
-        return -2;//次に行く
+        return (int)RenterixScript.SCRIPT_FUNC_RESULT.SCRIPT_FUNC_RESULT_END;//次に行く
     }
     public int ScriptCheckAnimFunc(object setData, object scriptData)
     {
@@ -569,13 +569,13 @@ public class ParentScene : MonoBehaviour
         RenterixScript script = (RenterixScript)scriptData;
         if (script.GetCharaData(charaNo).CheckAnim(animNo))
         {
-            return -1;//もう一度同じ命令
+            return (int)RenterixScript.SCRIPT_FUNC_RESULT.SCRIPT_FUNC_RESULT_CONTINUE;//もう一度同じ命令
         }
-        return -2;//次に行く
+        return (int)RenterixScript.SCRIPT_FUNC_RESULT.SCRIPT_FUNC_RESULT_END;//次に行く
     }
     virtual public int ScriptChangeSceneFunc(object setData, object scriptData)
     {
-        return -2;//次に行く
+        return (int)RenterixScript.SCRIPT_FUNC_RESULT.SCRIPT_FUNC_RESULT_END;//次に行く
     }
 
     public int ScriptStartSe(object setData, object scriptData)
@@ -591,38 +591,38 @@ public class ParentScene : MonoBehaviour
             SEPlay((GLOBAL_SE_DEFINE)setD[0]);
         }
 
-        return -2;//次に行く
+        return (int)RenterixScript.SCRIPT_FUNC_RESULT.SCRIPT_FUNC_RESULT_END;//次に行く
     }
     public int ScriptStartBGM(object setData, object scriptData)
     {
         int[] setD = (int[])setData;
         BGMFadePlay((BGM_NO)setD[0]);
-        return -2;//次に行く
+        return (int)RenterixScript.SCRIPT_FUNC_RESULT.SCRIPT_FUNC_RESULT_END;//次に行く
     }
     public int ScriptStopBGM(object setData, object scriptData)
     {
         BGMFadeStop();
-        return -2;//次に行く
+        return (int)RenterixScript.SCRIPT_FUNC_RESULT.SCRIPT_FUNC_RESULT_END;//次に行く
     }
     
     public int ScriptCheckLanguageJp(object setData, object scriptData)
     {
         int[] setD = (int[])setData;
         if(RenterixLanguage.g_lang == RenterixLanguage.LANG_ID.LANG_ID_JAPAN) return setD[0]; // 分岐ジャンプ
-        return -2;//次に行く
+        return (int)RenterixScript.SCRIPT_FUNC_RESULT.SCRIPT_FUNC_RESULT_END;//次に行く
     }
     public int ScriptCheckGoogle(object setData, object scriptData)
     {
         int[] setD = (int[])setData;
         if (!m_review || GlobalData.IsFlag(GlobalData.FLAG_ID.FLAG_ID_SCRIPT_SP_001)) return setD[0]; // 分岐ジャンプ
-        return -2;//次に行く
+        return (int)RenterixScript.SCRIPT_FUNC_RESULT.SCRIPT_FUNC_RESULT_END;//次に行く
     }
     // 高評価を聞く
     public int PleaseReview(object setData, object scriptData)
     {
         m_reviewCheck = true;
         StartYNWindow(GlobalData.GetStringData("ST_GAME001"));
-        return -2;//次に行く
+        return (int)RenterixScript.SCRIPT_FUNC_RESULT.SCRIPT_FUNC_RESULT_END;//次に行く
     }
 
     public int ScriptSePlay(object setData, object scriptData)

@@ -7,12 +7,12 @@ public class QuizBG : MonoBehaviour
     {
         public string m_animName = "";
         public GlobalData.FLAG_ID m_flag= GlobalData.FLAG_ID.FLAG_ID_NON;
-        public GameMainScene.ITEM_ID m_itemId = 0;
+        public GameMainScene.ITEM_ID m_itemId = GameMainScene.ITEM_ID.ITEM_ID_NON;
         public float m_endTime = 0.5f;
         public int m_bg;
         public bool m_endClickNgFalse;
         public QuizBG m_numberReset;
-        public UseItem(string anim = "", GameMainScene.ITEM_ID itemId = 0, GlobalData.FLAG_ID flag = GlobalData.FLAG_ID.FLAG_ID_NON, int bg = 0, QuizBG numberReset = null,float endTime = 0.5f, bool endClickNgFalse = false)
+        public UseItem(string anim = "", GameMainScene.ITEM_ID itemId = GameMainScene.ITEM_ID.ITEM_ID_NON, GlobalData.FLAG_ID flag = GlobalData.FLAG_ID.FLAG_ID_NON, int bg = 0, QuizBG numberReset = null,float endTime = 0.5f, bool endClickNgFalse = false)
         {
             m_animName = anim;
             m_itemId = itemId;
@@ -142,7 +142,7 @@ public class QuizBG : MonoBehaviour
         {
             switch (m_useItem.m_phase) {
                 case 0:
-                    if (m_useItem.m_itemId != 0) m_scene.UnsetItemList(m_useItem.m_itemId);
+                    if (m_useItem.m_itemId != GameMainScene.ITEM_ID.ITEM_ID_NON) m_scene.UnsetItemList(m_useItem.m_itemId);
                     if (m_useItem.m_animName != "")
                     {
                         GetComponent<Animator>().SetTrigger(m_useItem.m_animName);
@@ -387,7 +387,7 @@ public class QuizBG : MonoBehaviour
             m_phase = openNo;
             m_timer = 0.0f;
         }
-        public static void GetItem(GameMainScene scene, GlobalData.FLAG_ID getFlagId, GameObject getItemGameObject, GameMainScene.ITEM_ID detailItemId, GameMainScene.ITEM_ID getItemId = (GameMainScene.ITEM_ID)0)
+        public static void GetItem(GameMainScene scene, GlobalData.FLAG_ID getFlagId, GameObject getItemGameObject, GameMainScene.ITEM_ID detailItemId, GameMainScene.ITEM_ID getItemId = GameMainScene.ITEM_ID.ITEM_ID_NON)
         {
             if (getFlagId != GlobalData.FLAG_ID.FLAG_ID_NON)
             {
@@ -398,7 +398,7 @@ public class QuizBG : MonoBehaviour
             {
                 getItemGameObject.SetActive(false);// 中身のアイテムを非表示
             }
-            if (getItemId != 0)
+            if (getItemId != GameMainScene.ITEM_ID.ITEM_ID_NON)
             {
                 scene.SetItemList(getItemId);
             }
@@ -410,7 +410,7 @@ public class QuizBG : MonoBehaviour
             scene.StartSaveData();
         }
         // 引き出しを開ける
-        public bool Hikidashi(GameMainScene scene,int openNo,GlobalData.FLAG_ID getFlagId,GlobalData.FLAG_ID clearFlagId, GameObject getItemGameObject,GameObject openItemObject, GameMainScene.ITEM_ID detailItemId, GLOBAL_SE_DEFINE openSe = GLOBAL_SE_DEFINE.GLOBAL_SE_NON_NO, GLOBAL_SE_DEFINE closeSe = GLOBAL_SE_DEFINE.GLOBAL_SE_NON_NO, GameMainScene.ITEM_ID getItemId = (GameMainScene.ITEM_ID)0, int notClearMoveBg = 0, GameObject[] otherOpenItemObject = null,QuizBG resetBG = null)
+        public bool Hikidashi(GameMainScene scene,int openNo,GlobalData.FLAG_ID getFlagId,GlobalData.FLAG_ID clearFlagId, GameObject getItemGameObject,GameObject openItemObject, GameMainScene.ITEM_ID detailItemId, GLOBAL_SE_DEFINE openSe = GLOBAL_SE_DEFINE.GLOBAL_SE_NON_NO, GLOBAL_SE_DEFINE closeSe = GLOBAL_SE_DEFINE.GLOBAL_SE_NON_NO, GameMainScene.ITEM_ID getItemId = GameMainScene.ITEM_ID.ITEM_ID_NON, int notClearMoveBg = 0, GameObject[] otherOpenItemObject = null,QuizBG resetBG = null)
         {
             // 開ける背景を選択しているか
             if (m_openFlag == openNo)
