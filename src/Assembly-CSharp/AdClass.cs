@@ -12,7 +12,7 @@ public class AdClass
 {
 	NendAdBanner m_nendBanner = null;
 
-	NendAdRewardedVideo m_InterstitialVideoAd;
+	NendAdRewardedVideo m_rewardedVideoAd;
 
 	bool m_bannerStop = false;
 	int m_interMove = 0;
@@ -67,26 +67,26 @@ public class AdClass
 		try
 		{
 			/* 動画広告のクライアントを生成 */
-			m_InterstitialVideoAd = NendAdRewardedVideo.NewVideoAd(NendMovieSpotId, NendMovieApiKey);
+			m_rewardedVideoAd = NendAdRewardedVideo.NewVideoAd(NendMovieSpotId, NendMovieApiKey);
 
 			/* 広告読み込み失敗時に呼ばれるリスナーの登録 */
-			m_InterstitialVideoAd.AdFailedToLoad += delegate (NendAdVideo instance, int errorCode) {
+			m_rewardedVideoAd.AdFailedToLoad += delegate (NendAdVideo instance, int errorCode) {
 				m_interMove = 200;
 			};
             
 			/* 広告再生失敗時に呼ばれるリスナーの登録 */
-			m_InterstitialVideoAd.AdFailedToPlay += delegate (NendAdVideo instance) {
+			m_rewardedVideoAd.AdFailedToPlay += delegate (NendAdVideo instance) {
 				m_interMove = 200;
 			};
 
 			/* 広告を閉じた際に呼ばれるリスナーの登録 */
-			m_InterstitialVideoAd.AdClosed +=
+			m_rewardedVideoAd.AdClosed +=
 				delegate (NendAdVideo instance) {
 		        	if (m_interMove == 52) {
 						StopAd ();
 					}
 				};
-			m_InterstitialVideoAd.Rewarded += 
+			m_rewardedVideoAd.Rewarded += 
 				delegate (NendAdVideo instance, NendAdRewardedItem rewardedItem) {
 					m_adSuccess = true;
 					StopAd ();
@@ -291,18 +291,18 @@ public class AdClass
 		}
 		switch (m_interMove) {
 		case 50:
-			if (m_InterstitialVideoAd == null) {
+			if (m_rewardedVideoAd == null) {
 				// 動画を作れなかったときは読み込み失敗と同じ
 				m_interMove = 200;
 				break;
 			}
-			m_InterstitialVideoAd.Load ();
+			m_rewardedVideoAd.Load ();
 			m_interMove++;
 			break;
 		case 51:
-			if (m_InterstitialVideoAd.IsLoaded ()) {
+			if (m_rewardedVideoAd.IsLoaded ()) {
 				m_interMove++;
-				m_InterstitialVideoAd.Show ();
+				m_rewardedVideoAd.Show ();
 			}
 			break;
 		case 1:

@@ -52,10 +52,8 @@ public class BootScene : ParentScene
 		case BootScene.BOOT_SCENE_PHASE.BOOT_SCENE_LOAD_WAIT_PHASE + 2:
 			if (this.IsBWOIEnd())
 			{
-				bool bgm = GlobalData.GetBGM();
-				this.SetBGMVolume((!bgm) ? 0 : 1);
-				bgm = GlobalData.GetSE();
-				this.SetSEVolume((!bgm) ? 0 : 1);
+				this.SetBGMVolume(GlobalData.GetBGM() ? 1 : 0);
+				this.SetSEVolume(GlobalData.GetSE() ? 1 : 0);
 				this.SetFps(GlobalData.GetFps());
 				this.NextScene(ParentScene.SCENE_NO.TITLE_SCENE_ID);
 				this.m_phase++;

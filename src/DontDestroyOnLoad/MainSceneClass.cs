@@ -141,11 +141,11 @@ public class MainSceneClass : MonoBehaviour
 
   // Ad
   public void AdInit(bool free, string amazonKey,
-                     string NendMoveiSpotId, string NendMovieApiKey, string NendFullSpotId, string NendFullApiKey,
+                     string NendMovieSpotId, string NendMovieApiKey, string NendFullSpotId, string NendFullApiKey,
                      bool debug, bool amazon,
                      string googleApiId, string googleBannerId, string googleInternalId)
   {
-    m_adClass.Init(free, amazonKey, NendMoveiSpotId, NendMovieApiKey, NendFullSpotId, NendFullApiKey, debug, amazon, googleApiId, googleBannerId, googleInternalId);
+    m_adClass.Init(free, amazonKey, NendMovieSpotId, NendMovieApiKey, NendFullSpotId, NendFullApiKey, debug, amazon, googleApiId, googleBannerId, googleInternalId);
   }
   public void SetAdHtmlId(string id)
   {
@@ -250,7 +250,6 @@ public class MainSceneClass : MonoBehaviour
         BGMPlay(m_soundList.m_bgmData[no]);
         m_bgmNo = no + m_bgmData.Length;
       }
-      no += m_bgmData.Length;
     }
   }
   public void BGMFadePlay(int no, float t)

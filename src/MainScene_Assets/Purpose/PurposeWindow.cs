@@ -40,7 +40,7 @@ public class PurposeWindow : MonoBehaviour
       Transform t = m_button2.transform.Find("Button2_" + i);
       m_button2Text[i] = t.Find("Button2Text" + i).GetComponent<Text>();
     }
-    m_text = transform.Find("Window").Find("WindowText").GetComponent<Text>(); ;
+    m_text = transform.Find("Window").Find("WindowText").GetComponent<Text>();
 
     m_anim = GetComponent<Animator>();
   }
